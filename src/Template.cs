@@ -1074,6 +1074,41 @@ namespace Intel.SSR.Common.Templates
     }
 
     /// <summary>
+    /// A device ID with the bus, device and function values that the caller gives for it.
+    /// </summary>
+    public class DeviceSectionTemplate
+    {
+        private string deviceID;
+        private string bus;
+        private string device;
+        private string function;
+
+        public string DeviceID
+        {
+            get { return deviceID; }
+            set { deviceID = value; }
+        }
+
+        public string Bus
+        {
+            get { return bus; }
+            set { bus = value; }
+        }
+
+        public string Device
+        {
+            get { return device; }
+            set { device = value; }
+        }
+
+        public string Function
+        {
+            get { return function; }
+            set { function = value; }
+        }
+    }
+
+    /// <summary>
     /// Holds the ids, name and the Mspace and Htype values for one device, without any card
     /// position fields.
     /// </summary>
