@@ -524,9 +524,9 @@ namespace Intel.SSR.Common.Templates
             {
                 _template.fru_field_number = string.Empty;
             }
-            if (node.Attributes.GetNamedItem("python_version") != null)
+            if (node.Attributes.GetNamedItem("python_script") != null)
             {
-                _template.python_script = tutilities.Converter.Remove0x(node.Attributes["python_version"].Value);
+                _template.python_script = tutilities.Converter.Remove0x(node.Attributes["python_script"].Value);
             }
             else
             {
@@ -2092,8 +2092,7 @@ namespace Intel.SSR.Common.Templates
         }
 
         /// <summary>
-        /// Returns the module's mspace attribute, not its name. It returns string.Empty on any
-        /// lookup failure.
+        /// Returns the module's dev_name attribute. It returns string.Empty on any lookup failure.
         /// </summary>
         public static string GetDeviceName(string devID, string DBPath)
         {
@@ -2106,7 +2105,7 @@ namespace Intel.SSR.Common.Templates
             try
             {
                 XmlNode xmlN = xd.SelectSingleNode("//_" + devID);
-                memSpace = xmlN.Attributes["mspace"].Value;
+                memSpace = xmlN.Attributes["dev_name"].Value;
             }
             catch
             {
