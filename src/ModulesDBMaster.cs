@@ -1373,8 +1373,8 @@ namespace Intel.SSR.Common.Templates
         }
 
         /// <summary>
-        /// Matches "type4". access_type is indexed directly, so an eeprom entry without it throws a
-        /// NullReferenceException, which reaches the caller.
+        /// Matches "type4". Like GetType3, entries without access_type are skipped and the search
+        /// continues.
         /// </summary>
         public static Type4 GetType4(string devID, XmlDocument document)
         {
@@ -1402,7 +1402,7 @@ namespace Intel.SSR.Common.Templates
                 {
                     templ = ModulesDBMaster.FillTemplate1Properties(xmlNodes[i], devID);
                     Type4 _template = Type4.GetTemplate(templ);
-                    if (xmlNodes[i].Attributes["access_type"].Value.ToLower() == "type4")
+                    if (xmlNodes[i].Attributes.GetNamedItem("access_type") != null && xmlNodes[i].Attributes["access_type"].Value.ToLower() == "type4")
                     {
                         if (xmlNodes[i].Attributes.GetNamedItem("Command") != null)
                         {
@@ -1672,8 +1672,7 @@ namespace Intel.SSR.Common.Templates
         }
 
         /// <summary>
-        /// Missing attributes become empty strings. An unknown devId leaves xmlN null, so the call
-        /// throws a NullReferenceException instead of returning null.
+        /// Missing attributes become empty strings. An unknown devId returns null.
         /// </summary>
         public static DevClass GetDeviceHeader(string devId, string DBPath)
         {
@@ -1683,6 +1682,10 @@ namespace Intel.SSR.Common.Templates
             }
             XmlDocument xd = LoadXMLDB();
             XmlNode xmlN = xd.SelectSingleNode("//Modules//_" + devId);
+            if (xmlN == null)
+            {
+                return null;
+            }
             DevClass dev = GetDeviceHeaderCommonProperties(xmlN);
             return dev;
         }
@@ -2188,7 +2191,7 @@ namespace Intel.SSR.Common.Templates
 
         /// <summary>
         /// True if any matched node has propertyName equal to propertyValue, compared case
-        /// sensitively. A matched node without that attribute throws a NullReferenceException.
+        /// sensitively. A matched node without that attribute does not match.
         /// </summary>
         public static bool IsSectionExists(string xmlPathToElementFromDeviceID, string propertyValue, string propertyName)
         {
@@ -2198,7 +2201,7 @@ namespace Intel.SSR.Common.Templates
 
                 foreach (XmlNode node in pepeNodes)
                 {
-                    if (node.Attributes[propertyName].Value.Equals(propertyValue))
+                    if (node.Attributes.GetNamedItem(propertyName) != null && node.Attributes[propertyName].Value.Equals(propertyValue))
                     {
                         return true;
                     }
@@ -2411,7 +2414,7 @@ namespace Intel.SSR.Common.Templates
         /// <summary>
         /// Finds the details element of the device whose cpuid equals cpuid exactly, after "0x" is
         /// stripped from both arguments. Returns its direct link_to children. Returns null if no
-        /// details element matches, or if one lacks a cpuid attribute.
+        /// details element matches; one without a cpuid attribute does not match.
         /// </summary>
         public static List<LinkTo> GetLinkTo(string devID, string cpuid)
         {
@@ -2439,7 +2442,7 @@ namespace Intel.SSR.Common.Templates
                 XmlNode detailsNode = null;
                 foreach (XmlNode node in details)
                 {
-                    if (node.Attributes["cpuid"].Value.Equals(cpuid))
+                    if (node.Attributes.GetNamedItem("cpuid") != null && node.Attributes["cpuid"].Value.Equals(cpuid))
                     {
                         detailsNode = node;
                         break;
@@ -2559,14 +2562,12 @@ namespace Intel.SSR.Common.Templates
                 {
                     return null;
                 }
-                // These are declared outside the loop, so a flowtype lacking an attribute reuses
-                // the value from the previous element. For the first element, a missing attribute
-                // gives string.Empty.
-                string pcfType = string.Empty;
-                string args = string.Empty;
                 List<PltCfgXmlFlowArgs> _flowType = new List<PltCfgXmlFlowArgs>();
                 for (int i = 0; i < xmlNodes.Count; i++)
                 {
+                    // A flowtype lacking an attribute gives string.Empty for it.
+                    string pcfType = string.Empty;
+                    string args = string.Empty;
                     if (xmlNodes[i].Attributes.GetNamedItem("read_plt_cfg_flow_type") != null)
                     {
                         pcfType = xmlNodes[i].Attributes["read_plt_cfg_flow_type"].Value;

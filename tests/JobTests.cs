@@ -163,6 +163,7 @@ namespace ModulesDB.Tests
             XmlDocument document = ModulesDBMaster.LoadXMLDB();
             Assert.Equal("cpu", ModulesDBMaster.GetDeviceHeader("2000", document).Htype);
             Assert.Null(ModulesDBMaster.GetDeviceHeader("4000", document));
+            Assert.Null(ModulesDBMaster.GetDeviceHeader("9999", db));
 
             List<DevClass> byArray = ModulesDBMaster.GetDevicesHeaders(new[] { "2000", "9999", "3000" }, db);
             Assert.Equal(new[] { "Cpu", "Nic" }, new[] { byArray[0].Dev_name, byArray[1].Dev_name });
@@ -222,6 +223,7 @@ namespace ModulesDB.Tests
             Assert.Equal(3, ModulesDBMaster.GetNodeList("1000//link_to").Count);
             Assert.True(ModulesDBMaster.IsSectionExists("1000//link_to", "4000", "dev_id"));
             Assert.False(ModulesDBMaster.IsSectionExists("1000//link_to", "9999", "dev_id"));
+            Assert.True(ModulesDBMaster.IsSectionExists("4000//eeproms//eeprom", "type3", "access_type"));
         }
 
         [Fact]
@@ -238,6 +240,7 @@ namespace ModulesDB.Tests
             Assert.Equal(new[] { "2000", "3000", "4000" }, ModulesDBMaster.GetLinkToDevIDList("1000", ModulesDBMaster.GetLinkTo("0x1000")));
             Assert.Equal(new[] { "2000", "3000" }, ModulesDBMaster.GetLinkToDevIDList("1000", ModulesDBMaster.GetLinkTo("1000", "0xA1")));
             Assert.Equal(new[] { "4000" }, ModulesDBMaster.GetLinkToDevIDList("1000", ModulesDBMaster.GetLinkTo("1000", "B2")));
+            Assert.Equal(new[] { "3000" }, ModulesDBMaster.GetLinkToDevIDList("4000", ModulesDBMaster.GetLinkTo("4000", "D4")));
             Assert.Null(ModulesDBMaster.GetLinkTo("1000", "C3"));
         }
 
@@ -248,7 +251,7 @@ namespace ModulesDB.Tests
             Assert.Equal(new[] { "scan", "a", "dump", "b" }, new[] { flows[0].FlowType, flows[0].FlowArgument, flows[1].FlowType, flows[1].FlowArgument });
 
             List<KeyValuePair<string, string>> gathered = PltCfgXmlFlowArgs.GetArgs(ModulesDBMaster.GetLinkTo("1000", "A1"));
-            Assert.Equal(new[] { "scan:a", "dump:b", "scan:c" }, gathered.ConvertAll(kvp => kvp.Key + ":" + kvp.Value));
+            Assert.Equal(new[] { "scan:a", "dump:b", "scan:c", "reset:" }, gathered.ConvertAll(kvp => kvp.Key + ":" + kvp.Value));
 
             List<PltCfgXmlFlowArgs> wrapped = PltCfgXmlFlowArgs.GetArgs(gathered.ToArray());
             Assert.Equal(new[] { "scan", "c" }, new[] { wrapped[2].FlowType, wrapped[2].FlowArgument });

@@ -38,19 +38,18 @@ namespace ModulesDB.Tests
             Assert.Equal("Wrong input parameters!", Assert.Throws<Exception>(() => ModulesDBMaster.GetHeaderProperty(string.Empty, "mspace", db)).Message);
             Assert.Equal("ERROR: bad input", Assert.Throws<Exception>(() => ModulesDBMaster.GetDeviceHeader(string.Empty, db)).Message);
             Assert.Equal("ERROR: bad input", Assert.Throws<Exception>(() => ModulesDBMaster.GetDeviceHeader("1000", db + ".missing")).Message);
-            Assert.Throws<NullReferenceException>(() => ModulesDBMaster.GetDeviceHeader("9999", db));
             Assert.Equal("ERROR: Bad devIds input", Assert.Throws<Exception>(() => ModulesDBMaster.GetDevicesHeaders(new List<string> { "1000", string.Empty }, db)).Message);
             Assert.Equal("DeviceID can not be empty!", Assert.Throws<Exception>(() => ModulesDBMaster.GetType1(string.Empty, db)).Message);
             Assert.StartsWith("ERROR: Could not find the device id", Assert.Throws<Exception>(() => ModulesDBMaster.GetIndirectMem("9999", db)).Message);
         }
 
         [Fact]
-        public void EepromWithoutAccessType_StopsType1AndType2_IsSkippedByType3()
+        public void EepromWithoutAccessType_StopsType1AndType2_IsSkippedByType3AndType4()
         {
             Assert.Null(ModulesDBMaster.GetType1("4000", db));
             Assert.Null(ModulesDBMaster.GetType2("4000", db));
             Assert.Equal("0x33", ModulesDBMaster.GetType3("4000", db).Contol_reg);
-            Assert.Throws<NullReferenceException>(() => ModulesDBMaster.GetType4("4000", db));
+            Assert.Equal("0x44", ModulesDBMaster.GetType4("4000", db).Command);
         }
 
         [Fact]
