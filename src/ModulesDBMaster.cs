@@ -891,7 +891,7 @@ namespace Intel.SSR.Common.Templates
         {
             XmlNodeList xmlNodes = null;
             List<JumpersTemplate> templates = null;
-            JumpersTemplate voltageTempl = null;
+            JumpersTemplate jumperTempl = null;
             try
             {
                 if (devID == string.Empty)
@@ -916,25 +916,25 @@ namespace Intel.SSR.Common.Templates
                 for (int i = 0; i < xmlNodes.Count; i++)
                 {
                     templ = ModulesDBMaster.FillTemplate1Properties(xmlNodes[i], devID);
-                    voltageTempl = JumpersTemplate.GetTemplate(templ);
+                    jumperTempl = JumpersTemplate.GetTemplate(templ);
                     if (xmlNodes[i].Attributes.GetNamedItem("ref_des") != null)
                     {
-                        voltageTempl.refDes = xmlNodes[i].Attributes["ref_des"].Value;
+                        jumperTempl.refDes = xmlNodes[i].Attributes["ref_des"].Value;
                     }
                     else
                     {
-                        voltageTempl.refDes = string.Empty;
+                        jumperTempl.refDes = string.Empty;
                     }
 
                     if (xmlNodes[i].Attributes.GetNamedItem("active_bits") != null)
                     {
-                        voltageTempl.ActiveBits = xmlNodes[i].Attributes["active_bits"].Value;
+                        jumperTempl.ActiveBits = xmlNodes[i].Attributes["active_bits"].Value;
                     }
                     else
                     {
-                        voltageTempl.ActiveBits = string.Empty;
+                        jumperTempl.ActiveBits = string.Empty;
                     }
-                    templates.Add(voltageTempl);
+                    templates.Add(jumperTempl);
                 }
                 return templates;
             }
@@ -2104,17 +2104,17 @@ namespace Intel.SSR.Common.Templates
                 throw new Exception("DevID can not be empty: function 'GetDeviceName'");
             }
             XmlDocument xd = LoadXMLDB();
-            string memSpace = string.Empty;
+            string deviceName = string.Empty;
             try
             {
                 XmlNode xmlN = xd.SelectSingleNode("//_" + devID);
-                memSpace = xmlN.Attributes["dev_name"].Value;
+                deviceName = xmlN.Attributes["dev_name"].Value;
             }
             catch
             {
-                memSpace = string.Empty;
+                deviceName = string.Empty;
             }
-            return memSpace;
+            return deviceName;
         }
 
         /// <summary>
@@ -2197,9 +2197,9 @@ namespace Intel.SSR.Common.Templates
         {
             try
             {
-                XmlNodeList pepeNodes = ModulesDBMaster.GetNodeList(xmlPathToElementFromDeviceID);
+                XmlNodeList nodes = ModulesDBMaster.GetNodeList(xmlPathToElementFromDeviceID);
 
-                foreach (XmlNode node in pepeNodes)
+                foreach (XmlNode node in nodes)
                 {
                     if (node.Attributes.GetNamedItem(propertyName) != null && node.Attributes[propertyName].Value.Equals(propertyValue))
                     {
@@ -2233,39 +2233,39 @@ namespace Intel.SSR.Common.Templates
                 XmlNode xmlN = xd.SelectSingleNode("//_" + devID);
 
 
-                IndirectMem sqlmem;
+                IndirectMem indirectMem;
 
                 foreach (XmlNode mem in xmlN["details"]["indirect_mem"].ChildNodes)
                 {
-                    sqlmem = new IndirectMem();
-                    sqlmem.comments = mem.Attributes["comments"].Value;
-                    sqlmem.access_type = mem.Attributes["access_type"].Value;
-                    sqlmem.access_device_id = mem.Attributes["access_device_id"].Value;
-                    sqlmem.access_vendor_id = mem.Attributes["access_vendor_id"].Value;
-                    sqlmem.bar = mem.Attributes["bar"].Value;
-                    sqlmem.offset = mem.Attributes["offset"].Value;
-                    sqlmem.size = mem.Attributes["size"].Value;
-                    sqlmem.Mask = mem.Attributes["mask"].Value;
-                    sqlmem.Shift = mem.Attributes["shift"].Value;
+                    indirectMem = new IndirectMem();
+                    indirectMem.comments = mem.Attributes["comments"].Value;
+                    indirectMem.access_type = mem.Attributes["access_type"].Value;
+                    indirectMem.access_device_id = mem.Attributes["access_device_id"].Value;
+                    indirectMem.access_vendor_id = mem.Attributes["access_vendor_id"].Value;
+                    indirectMem.bar = mem.Attributes["bar"].Value;
+                    indirectMem.offset = mem.Attributes["offset"].Value;
+                    indirectMem.size = mem.Attributes["size"].Value;
+                    indirectMem.Mask = mem.Attributes["mask"].Value;
+                    indirectMem.Shift = mem.Attributes["shift"].Value;
                     try
                     {
-                        sqlmem.optional_access_device_id = mem.Attributes["optional_access_device_id"].Value;
+                        indirectMem.optional_access_device_id = mem.Attributes["optional_access_device_id"].Value;
                     }
                     catch (Exception)
                     {
-                        sqlmem.optional_access_device_id = string.Empty;
+                        indirectMem.optional_access_device_id = string.Empty;
                     }
                     try
                     {
-                        sqlmem.optional_access_vendor_id = mem.Attributes["optional_access_vendor_id"].Value;
+                        indirectMem.optional_access_vendor_id = mem.Attributes["optional_access_vendor_id"].Value;
 
                     }
                     catch (Exception)
                     {
-                        sqlmem.optional_access_vendor_id = string.Empty;
+                        indirectMem.optional_access_vendor_id = string.Empty;
                     }
 
-                    im.Add(sqlmem);
+                    im.Add(indirectMem);
 
                 }
 
@@ -2347,8 +2347,8 @@ namespace Intel.SSR.Common.Templates
         public static List<string> GetDevIdByType(string htype)
         {
             XmlDocument xd = LoadXMLDB();
-            List<string> devidAndVendorId = new List<string>();
-            string sb;
+            List<string> devIdList = new List<string>();
+            string devId;
             foreach (XmlNode c in xd["Modules"].ChildNodes)
             {
                 try
@@ -2357,13 +2357,13 @@ namespace Intel.SSR.Common.Templates
                     {
                         if (c.Name.StartsWith("_"))
                         {
-                            sb = c.Name.Remove(0, 1);
+                            devId = c.Name.Remove(0, 1);
                         }
                         else
                         {
-                            sb = c.Name;
+                            devId = c.Name;
                         }
-                        devidAndVendorId.Add(sb);
+                        devIdList.Add(devId);
                     }
                 }
                 catch
@@ -2372,7 +2372,7 @@ namespace Intel.SSR.Common.Templates
                 }
 
             }
-            return devidAndVendorId;
+            return devIdList;
         }
 
         /// <summary>
@@ -2381,8 +2381,8 @@ namespace Intel.SSR.Common.Templates
         public static List<string> GetCPUHtypeDevId()
         {
             XmlDocument xd = LoadXMLDB();
-            List<string> devidAndVendorId = new List<string>();
-            string sb;
+            List<string> devIdList = new List<string>();
+            string devId;
             foreach (XmlNode c in xd["Modules"].ChildNodes)
             {
                 try
@@ -2391,13 +2391,13 @@ namespace Intel.SSR.Common.Templates
                     {
                         if (c.Name.StartsWith("_"))
                         {
-                            sb = c.Name.Remove(0, 1);
+                            devId = c.Name.Remove(0, 1);
                         }
                         else
                         {
-                            sb = c.Name;
+                            devId = c.Name;
                         }
-                        devidAndVendorId.Add(sb);
+                        devIdList.Add(devId);
                     }
                 }
                 catch
@@ -2406,7 +2406,7 @@ namespace Intel.SSR.Common.Templates
                 }
 
             }
-            return devidAndVendorId;
+            return devIdList;
         }
 
         #endregion
