@@ -714,10 +714,10 @@ namespace Intel.SSR.Common.Templates
                 {
                     // A device for which ModulesDBMaster returns null adds nothing, and the loop
                     // moves on to the next linked device.
-                    List<PltCfgXmlFlowArgs> xmlFLowArg = ModulesDBMaster.GetFlowTypes(linkTo.DevId);
-                    if (xmlFLowArg != null)
+                    List<PltCfgXmlFlowArgs> xmlFlowArgs = ModulesDBMaster.GetFlowTypes(linkTo.DevId);
+                    if (xmlFlowArgs != null)
                     {
-                        foreach (PltCfgXmlFlowArgs xmlArg in xmlFLowArg)
+                        foreach (PltCfgXmlFlowArgs xmlArg in xmlFlowArgs)
                         {
                             bool ifExist = false;
                             // Linear scan over pairs already collected, so the total cost grows
@@ -1290,53 +1290,53 @@ namespace Intel.SSR.Common.Templates
         /// </summary>
         public static Type2 GetTemplate(Template1 obj)
         {
-            Type2 type1_val = new Type2();
-            type1_val.device_relative_location = obj.device_relative_location;
-            type1_val.total_devices_on_card = obj.total_devices_on_card;
-            type1_val.comments = obj.comments;
-            type1_val.channel_number = obj.channel_number;
-            type1_val.cpu_number = obj.cpu_number;
-            type1_val.sub_access_device_id = obj.sub_access_device_id;
-            type1_val.sub_access_type = obj.sub_access_type;
-            type1_val.sub_access_vendor_id = obj.sub_access_vendor_id;
-            type1_val.sub_bar = obj.sub_bar;
-            type1_val.sub_offset = obj.sub_offset;
-            type1_val.access_type = obj.access_type;
-            type1_val.access_device_id = obj.access_device_id;
-            type1_val.access_vendor_id = obj.access_vendor_id;
-            type1_val.optional_access_device_id = obj.optional_access_device_id;
-            type1_val.optional_access_vendor_id = obj.optional_access_vendor_id;
-            type1_val.bar = obj.bar;
-            type1_val.offset = obj.offset;
-            type1_val.size = obj.size;
-            type1_val.mask = obj.mask;
-            type1_val.shift = obj.shift;
-            type1_val.devid = obj.devid;
-            type1_val.memSpace = obj.memSpace;
-            type1_val.translations = obj.translations;
-            type1_val.passmessage = obj.passmessage;
-            type1_val.failmessage = obj.failmessage;
-            type1_val.equalto = obj.equalto;
-            type1_val.indexStart = obj.indexStart;
-            type1_val.extrabytes = obj.extrabytes;
-            type1_val.deviceAddressWrite = obj.deviceAddressWrite;
-            type1_val.writeBuffers = obj.writeBuffers;
-            type1_val.memArrange = obj.memArrange;
-            type1_val.writeBuffer = obj.writeBuffer;
-            type1_val.readDataType = obj.readDataType;
-            type1_val.logicCondition = obj.logicCondition;
-            type1_val.spare1 = obj.spare1;
-            type1_val.spare2 = obj.spare2;
-            type1_val.spare3 = obj.spare3;
-            type1_val.spare4 = obj.spare4;
-            type1_val.spare5 = obj.spare5;
-            type1_val.spare6 = obj.spare6;
-            type1_val.spare7 = obj.spare7;
-            type1_val.spare8 = obj.spare8;
+            Type2 type2_val = new Type2();
+            type2_val.device_relative_location = obj.device_relative_location;
+            type2_val.total_devices_on_card = obj.total_devices_on_card;
+            type2_val.comments = obj.comments;
+            type2_val.channel_number = obj.channel_number;
+            type2_val.cpu_number = obj.cpu_number;
+            type2_val.sub_access_device_id = obj.sub_access_device_id;
+            type2_val.sub_access_type = obj.sub_access_type;
+            type2_val.sub_access_vendor_id = obj.sub_access_vendor_id;
+            type2_val.sub_bar = obj.sub_bar;
+            type2_val.sub_offset = obj.sub_offset;
+            type2_val.access_type = obj.access_type;
+            type2_val.access_device_id = obj.access_device_id;
+            type2_val.access_vendor_id = obj.access_vendor_id;
+            type2_val.optional_access_device_id = obj.optional_access_device_id;
+            type2_val.optional_access_vendor_id = obj.optional_access_vendor_id;
+            type2_val.bar = obj.bar;
+            type2_val.offset = obj.offset;
+            type2_val.size = obj.size;
+            type2_val.mask = obj.mask;
+            type2_val.shift = obj.shift;
+            type2_val.devid = obj.devid;
+            type2_val.memSpace = obj.memSpace;
+            type2_val.translations = obj.translations;
+            type2_val.passmessage = obj.passmessage;
+            type2_val.failmessage = obj.failmessage;
+            type2_val.equalto = obj.equalto;
+            type2_val.indexStart = obj.indexStart;
+            type2_val.extrabytes = obj.extrabytes;
+            type2_val.deviceAddressWrite = obj.deviceAddressWrite;
+            type2_val.writeBuffers = obj.writeBuffers;
+            type2_val.memArrange = obj.memArrange;
+            type2_val.writeBuffer = obj.writeBuffer;
+            type2_val.readDataType = obj.readDataType;
+            type2_val.logicCondition = obj.logicCondition;
+            type2_val.spare1 = obj.spare1;
+            type2_val.spare2 = obj.spare2;
+            type2_val.spare3 = obj.spare3;
+            type2_val.spare4 = obj.spare4;
+            type2_val.spare5 = obj.spare5;
+            type2_val.spare6 = obj.spare6;
+            type2_val.spare7 = obj.spare7;
+            type2_val.spare8 = obj.spare8;
 
-            type1_val.Contol_reg = string.Empty;
+            type2_val.Contol_reg = string.Empty;
 
-            return type1_val;
+            return type2_val;
         }
     } // End of class Type2
 
@@ -1357,53 +1357,53 @@ namespace Intel.SSR.Common.Templates
         /// </summary>
         public static Type3 GetTemplate(Template1 obj)
         {
-            Type3 type1_val = new Type3();
-            type1_val.device_relative_location = obj.device_relative_location;
-            type1_val.total_devices_on_card = obj.total_devices_on_card;
-            type1_val.comments = obj.comments;
-            type1_val.channel_number = obj.channel_number;
-            type1_val.cpu_number = obj.cpu_number;
-            type1_val.sub_access_device_id = obj.sub_access_device_id;
-            type1_val.sub_access_type = obj.sub_access_type;
-            type1_val.sub_access_vendor_id = obj.sub_access_vendor_id;
-            type1_val.sub_bar = obj.sub_bar;
-            type1_val.sub_offset = obj.sub_offset;
-            type1_val.access_type = obj.access_type;
-            type1_val.access_device_id = obj.access_device_id;
-            type1_val.access_vendor_id = obj.access_vendor_id;
-            type1_val.optional_access_device_id = obj.optional_access_device_id;
-            type1_val.optional_access_vendor_id = obj.optional_access_vendor_id;
-            type1_val.bar = obj.bar;
-            type1_val.offset = obj.offset;
-            type1_val.size = obj.size;
-            type1_val.mask = obj.mask;
-            type1_val.shift = obj.shift;
-            type1_val.devid = obj.devid;
-            type1_val.memSpace = obj.memSpace;
-            type1_val.translations = obj.translations;
-            type1_val.passmessage = obj.passmessage;
-            type1_val.failmessage = obj.failmessage;
-            type1_val.equalto = obj.equalto;
-            type1_val.indexStart = obj.indexStart;
-            type1_val.extrabytes = obj.extrabytes;
-            type1_val.deviceAddressWrite = obj.deviceAddressWrite;
-            type1_val.writeBuffers = obj.writeBuffers;
-            type1_val.memArrange = obj.memArrange;
-            type1_val.writeBuffer = obj.writeBuffer;
-            type1_val.readDataType = obj.readDataType;
-            type1_val.logicCondition = obj.logicCondition;
-            type1_val.spare1 = obj.spare1;
-            type1_val.spare2 = obj.spare2;
-            type1_val.spare3 = obj.spare3;
-            type1_val.spare4 = obj.spare4;
-            type1_val.spare5 = obj.spare5;
-            type1_val.spare6 = obj.spare6;
-            type1_val.spare7 = obj.spare7;
-            type1_val.spare8 = obj.spare8;
+            Type3 type3_val = new Type3();
+            type3_val.device_relative_location = obj.device_relative_location;
+            type3_val.total_devices_on_card = obj.total_devices_on_card;
+            type3_val.comments = obj.comments;
+            type3_val.channel_number = obj.channel_number;
+            type3_val.cpu_number = obj.cpu_number;
+            type3_val.sub_access_device_id = obj.sub_access_device_id;
+            type3_val.sub_access_type = obj.sub_access_type;
+            type3_val.sub_access_vendor_id = obj.sub_access_vendor_id;
+            type3_val.sub_bar = obj.sub_bar;
+            type3_val.sub_offset = obj.sub_offset;
+            type3_val.access_type = obj.access_type;
+            type3_val.access_device_id = obj.access_device_id;
+            type3_val.access_vendor_id = obj.access_vendor_id;
+            type3_val.optional_access_device_id = obj.optional_access_device_id;
+            type3_val.optional_access_vendor_id = obj.optional_access_vendor_id;
+            type3_val.bar = obj.bar;
+            type3_val.offset = obj.offset;
+            type3_val.size = obj.size;
+            type3_val.mask = obj.mask;
+            type3_val.shift = obj.shift;
+            type3_val.devid = obj.devid;
+            type3_val.memSpace = obj.memSpace;
+            type3_val.translations = obj.translations;
+            type3_val.passmessage = obj.passmessage;
+            type3_val.failmessage = obj.failmessage;
+            type3_val.equalto = obj.equalto;
+            type3_val.indexStart = obj.indexStart;
+            type3_val.extrabytes = obj.extrabytes;
+            type3_val.deviceAddressWrite = obj.deviceAddressWrite;
+            type3_val.writeBuffers = obj.writeBuffers;
+            type3_val.memArrange = obj.memArrange;
+            type3_val.writeBuffer = obj.writeBuffer;
+            type3_val.readDataType = obj.readDataType;
+            type3_val.logicCondition = obj.logicCondition;
+            type3_val.spare1 = obj.spare1;
+            type3_val.spare2 = obj.spare2;
+            type3_val.spare3 = obj.spare3;
+            type3_val.spare4 = obj.spare4;
+            type3_val.spare5 = obj.spare5;
+            type3_val.spare6 = obj.spare6;
+            type3_val.spare7 = obj.spare7;
+            type3_val.spare8 = obj.spare8;
 
-            type1_val.Contol_reg = string.Empty;
+            type3_val.Contol_reg = string.Empty;
 
-            return type1_val;
+            return type3_val;
         }
     } // End of class Type3
 
@@ -1501,61 +1501,61 @@ namespace Intel.SSR.Common.Templates
         /// </summary>
         public static Type4 GetTemplate(Template1 obj)
         {
-            Type4 type1_val = new Type4();
-            type1_val.device_relative_location = obj.device_relative_location;
-            type1_val.total_devices_on_card = obj.total_devices_on_card;
-            type1_val.comments = obj.comments;
-            type1_val.channel_number = obj.channel_number;
-            type1_val.cpu_number = obj.cpu_number;
-            type1_val.sub_access_device_id = obj.sub_access_device_id;
-            type1_val.sub_access_type = obj.sub_access_type;
-            type1_val.sub_access_vendor_id = obj.sub_access_vendor_id;
-            type1_val.sub_bar = obj.sub_bar;
-            type1_val.sub_offset = obj.sub_offset;
-            type1_val.access_type = obj.access_type;
-            type1_val.access_device_id = obj.access_device_id;
-            type1_val.access_vendor_id = obj.access_vendor_id;
-            type1_val.optional_access_device_id = obj.optional_access_device_id;
-            type1_val.optional_access_vendor_id = obj.optional_access_vendor_id;
-            type1_val.bar = obj.bar;
-            type1_val.offset = obj.offset;
-            type1_val.size = obj.size;
-            type1_val.mask = obj.mask;
-            type1_val.shift = obj.shift;
-            type1_val.devid = obj.devid;
-            type1_val.memSpace = obj.memSpace;
-            type1_val.translations = obj.translations;
-            type1_val.passmessage = obj.passmessage;
-            type1_val.failmessage = obj.failmessage;
-            type1_val.equalto = obj.equalto;
-            type1_val.indexStart = obj.indexStart;
-            type1_val.extrabytes = obj.extrabytes;
-            type1_val.deviceAddressWrite = obj.deviceAddressWrite;
-            type1_val.writeBuffers = obj.writeBuffers;
-            type1_val.memArrange = obj.memArrange;
-            type1_val.writeBuffer = obj.writeBuffer;
-            type1_val.readDataType = obj.readDataType;
-            type1_val.logicCondition = obj.logicCondition;
-            type1_val.spare1 = obj.spare1;
-            type1_val.spare2 = obj.spare2;
-            type1_val.spare3 = obj.spare3;
-            type1_val.spare4 = obj.spare4;
-            type1_val.spare5 = obj.spare5;
-            type1_val.spare6 = obj.spare6;
-            type1_val.spare7 = obj.spare7;
-            type1_val.spare8 = obj.spare8;
+            Type4 type4_val = new Type4();
+            type4_val.device_relative_location = obj.device_relative_location;
+            type4_val.total_devices_on_card = obj.total_devices_on_card;
+            type4_val.comments = obj.comments;
+            type4_val.channel_number = obj.channel_number;
+            type4_val.cpu_number = obj.cpu_number;
+            type4_val.sub_access_device_id = obj.sub_access_device_id;
+            type4_val.sub_access_type = obj.sub_access_type;
+            type4_val.sub_access_vendor_id = obj.sub_access_vendor_id;
+            type4_val.sub_bar = obj.sub_bar;
+            type4_val.sub_offset = obj.sub_offset;
+            type4_val.access_type = obj.access_type;
+            type4_val.access_device_id = obj.access_device_id;
+            type4_val.access_vendor_id = obj.access_vendor_id;
+            type4_val.optional_access_device_id = obj.optional_access_device_id;
+            type4_val.optional_access_vendor_id = obj.optional_access_vendor_id;
+            type4_val.bar = obj.bar;
+            type4_val.offset = obj.offset;
+            type4_val.size = obj.size;
+            type4_val.mask = obj.mask;
+            type4_val.shift = obj.shift;
+            type4_val.devid = obj.devid;
+            type4_val.memSpace = obj.memSpace;
+            type4_val.translations = obj.translations;
+            type4_val.passmessage = obj.passmessage;
+            type4_val.failmessage = obj.failmessage;
+            type4_val.equalto = obj.equalto;
+            type4_val.indexStart = obj.indexStart;
+            type4_val.extrabytes = obj.extrabytes;
+            type4_val.deviceAddressWrite = obj.deviceAddressWrite;
+            type4_val.writeBuffers = obj.writeBuffers;
+            type4_val.memArrange = obj.memArrange;
+            type4_val.writeBuffer = obj.writeBuffer;
+            type4_val.readDataType = obj.readDataType;
+            type4_val.logicCondition = obj.logicCondition;
+            type4_val.spare1 = obj.spare1;
+            type4_val.spare2 = obj.spare2;
+            type4_val.spare3 = obj.spare3;
+            type4_val.spare4 = obj.spare4;
+            type4_val.spare5 = obj.spare5;
+            type4_val.spare6 = obj.spare6;
+            type4_val.spare7 = obj.spare7;
+            type4_val.spare8 = obj.spare8;
 
-            type1_val._Command = string.Empty;
-            type1_val._Data_Read = string.Empty;
-            type1_val._data_row = string.Empty;
-            type1_val._Data_Write = string.Empty;
-            type1_val._eeprom_burn = string.Empty;
-            type1_val._I2C_base_address = string.Empty;
-            type1_val._Ready = string.Empty;
-            type1_val._start_address = string.Empty;
-            type1_val._Status = string.Empty;
+            type4_val._Command = string.Empty;
+            type4_val._Data_Read = string.Empty;
+            type4_val._data_row = string.Empty;
+            type4_val._Data_Write = string.Empty;
+            type4_val._eeprom_burn = string.Empty;
+            type4_val._I2C_base_address = string.Empty;
+            type4_val._Ready = string.Empty;
+            type4_val._start_address = string.Empty;
+            type4_val._Status = string.Empty;
 
-            return type1_val;
+            return type4_val;
         }
     } // End of class Type4
 }
