@@ -1032,7 +1032,7 @@ namespace Intel.SSR.Common.Templates
             {
                 if (devID == string.Empty || templateName == string.Empty)
                 {
-                    throw new Exception(string.Format("Wrong input parameters!"));
+                    throw new Exception("Wrong input parameters!");
                 }
                 if (devID.Trim().ToLower().StartsWith("0x"))
                 {
@@ -1135,7 +1135,7 @@ namespace Intel.SSR.Common.Templates
             {
                 if (devID == string.Empty)
                 {
-                    throw new Exception(string.Format("DeviceID can not be empty!"));
+                    throw new Exception("DeviceID can not be empty!");
                 }
                 if (devID.Trim().ToLower().StartsWith("0x"))
                 {
@@ -1551,7 +1551,6 @@ namespace Intel.SSR.Common.Templates
                 List<Template1> templates;
 
                 XmlDocument document = ModulesDBMaster.LoadXMLDB();
-                List<Template1> allModulesTemplates = new List<Template1>();
                 XmlNodeList modules = document.SelectNodes("//Modules");
 
                 for (int i = 0; i < modules[0].ChildNodes.Count; i++)
@@ -2541,7 +2540,6 @@ namespace Intel.SSR.Common.Templates
         public static List<PltCfgXmlFlowArgs> GetFlowTypes(string devID)
         {
             XmlNodeList xmlNodes = null;
-            List<LinkTo> templates = null;
             try
             {
                 if (devID == string.Empty)
@@ -2553,7 +2551,6 @@ namespace Intel.SSR.Common.Templates
                     devID = devID.Trim().Remove(0, 2);
                 }
                 XmlDocument xml = ModulesDBMaster.LoadXMLDB();
-                templates = new List<LinkTo>();
                 try
                 {
                     xmlNodes = xml.SelectNodes("//_" + devID + "//flowtype");
