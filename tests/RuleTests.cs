@@ -6,7 +6,7 @@ using Xunit;
 namespace ModulesDB.Tests
 {
     /// <summary>
-    /// The error paths and branches that the jobs rest on.
+    /// The error paths and branches that the look-ups rest on.
     /// </summary>
     [Collection("ModulesDB")]
     public class RuleTests

@@ -8,15 +8,15 @@ using Xunit;
 namespace ModulesDB.Tests
 {
     /// <summary>
-    /// One test for each job of the library, on the ModulsDB.xml that the build copies beside the
-    /// tests, which is the default path in the current directory.
+    /// One test for each kind of look-up that the library answers, on the ModulsDB.xml that the
+    /// build copies beside the tests, which is the default path in the current directory.
     /// </summary>
     [Collection("ModulesDB")]
-    public class JobTests
+    public class LookupTests
     {
         private string db;
 
-        public JobTests()
+        public LookupTests()
         {
             ModulesDBMaster.XmlSchema = null;
             db = ModulesDBMaster.PathToXmlDB;
